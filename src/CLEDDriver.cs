@@ -227,6 +227,19 @@ namespace LEDDriver
         }
 
         /// <summary>
+        /// Set one entry of the Strobe profile, sent by the next SetStrobePara.
+        /// </summary>
+        /// <param name="index">0 to 255, the entry in Strobe_Profile</param>
+        /// <param name="value">The value to store there</param>
+        public void SetStrobeProfileData(int index, int value)
+        {
+            unsafe
+            {
+                LedChannelData.Strobe_Profile[index] = value;
+            }
+        }
+
+        /// <summary>
         /// Set the LED Driver Trigger Max current and profile.
         /// </summary>
         /// <param name="channel">1, to the number of channels on the driver</param>
@@ -249,6 +262,19 @@ namespace LEDDriver
 
 
 
+        }
+
+        /// <summary>
+        /// Set one entry of the Trigger profile, sent by the next SetTriggerPara.
+        /// </summary>
+        /// <param name="index">0 to 255, the entry in Trigger_Profile</param>
+        /// <param name="value">The value to store there</param>
+        public void SetTriggerProfileData(int index, int value)
+        {
+            unsafe
+            {
+                LedChannelData.Trigger_Profile[index] = value;
+            }
         }
 
         #endregion

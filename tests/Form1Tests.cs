@@ -1,0 +1,59 @@
+namespace LEDDriver.Tests
+{
+    using System.Reflection;
+    using System.Windows.Forms;
+    using Xunit;
+
+    /// <summary>
+    /// The jobs of Form1 and CLEDDriver, run against the stand-in for the board's SDK library.
+    /// None reaches a MessageBox: under Xvfb it would wait for a click forever.
+    /// </summary>
+    public class Form1Tests
+    {
+        private static T Field<T>(Form1 form, string name)
+        {
+            return (T) typeof(Form1).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        private static Form1 Click(Form1 form, params string[] buttons)
+        {
+            form.Show();
+            foreach (string button in buttons)
+                Field<Button>(form, button).PerformClick();
+            return form;
+        }
+
+        [Fact]
+        public void StartShowsTheNumberOfDrivers()
+        {
+            using (Form1 form = new Form1())
+                Assert.Equal("Total Drivers: 1", Field<Label>(form, "DriverLabel").Text);
+        }
+
+        [Fact]
+        public void OpenThenGetSerialShowsTheFirstBoardsSerial()
+        {
+            using (Form1 form = Click(new Form1(), "Openbutton", "GetSerialNobutton"))
+                Assert.Equal("LED-0001", Field<TextBox>(form, "SerialNotextBox").Text);
+        }
+
+        [Fact]
+        public void SetChannelModeReturnsTheBoardsResult()
+        {
+            CLEDDriver driver = new CLEDDriver(null);
+            driver.OpenDevice(0);
+            Assert.Equal(0, driver.SetChannelMode(1, CLEDDriver.WORK_MODE.NORMAL));
+            Assert.Equal(-1, driver.SetChannelMode(5, CLEDDriver.WORK_MODE.NORMAL));
+        }
+
+        [Fact]
+        public void ChannelsAreCountedUntilTheBoardIsClosed()
+        {
+            CLEDDriver driver = new CLEDDriver(null);
+            driver.OpenDevice(0);
+            Assert.Equal(4, driver.GetChannelNumber());
+            driver.CloseDevice();
+            Assert.True(driver.GetChannelNumber() < 0);
+        }
+    }
+}
