@@ -70,16 +70,16 @@ namespace LEDDriver
         private static extern int MTUSB_LEDDriverSetMode(uint devHandle, uint channel, uint mode);
 
         [DllImport("Callavan_LEDDriver_SDK_Stdcall.dll")]
-        private static extern int MTUSB_LEDDriverSetNormalPara(uint devHandle, uint channel, uint channelData);
+        private static extern int MTUSB_LEDDriverSetNormalPara(uint devHandle, uint channel, System.IntPtr channelData);
         
         [DllImport("Callavan_LEDDriver_SDK_Stdcall.dll")]
         private static extern int MTUSB_LEDDriverSetNormalCurrent(uint devHandle, uint channel, uint current);
 
         [DllImport("Callavan_LEDDriver_SDK_Stdcall.dll")]
-        private static extern int MTUSB_LEDDriverSetStrobePara(uint DevHandle, uint channel, uint channelData);
+        private static extern int MTUSB_LEDDriverSetStrobePara(uint DevHandle, uint channel, System.IntPtr channelData);
 
         [DllImport("Callavan_LEDDriver_SDK_Stdcall.dll")]
-        private static extern int MTUSB_LEDDriverSetTriggerPara(uint DevHandle, uint channel, uint channelData);
+        private static extern int MTUSB_LEDDriverSetTriggerPara(uint DevHandle, uint channel, System.IntPtr channelData);
 
         [DllImport("Callavan_LEDDriver_SDK_Stdcall.dll")]
         private static extern int MTUSB_LEDDriverResetDevice(uint DevHandle);
@@ -195,7 +195,7 @@ namespace LEDDriver
                 {
                     // Only a negative return counts as an error. Hand shows the same icon as
                     // Error.
-                    if (MTUSB_LEDDriverSetNormalPara(_devHandle, (uint)channel, (uint)pm) < 0)
+                    if (MTUSB_LEDDriverSetNormalPara(_devHandle, (uint)channel, (System.IntPtr)pm) < 0)
                     {
                         System.Windows.Forms.MessageBox.Show("Error trying to set LED Driver Normal Settings", _ledError, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     }
@@ -216,7 +216,7 @@ namespace LEDDriver
                 // included, is handed over.
                 fixed(LEDChannelData* pm = &LedChannelData)
                 {
-                    if( MTUSB_LEDDriverSetStrobePara(_devHandle, (uint) channel, (uint) pm) < 0 )
+                    if( MTUSB_LEDDriverSetStrobePara(_devHandle, (uint) channel, (System.IntPtr) pm) < 0 )
                     {
                         System.Windows.Forms.MessageBox.Show("Error trying to set LED Driver Strobe Settings", _ledError,
                                                              System.Windows.Forms.MessageBoxButtons.OK,
@@ -251,7 +251,7 @@ namespace LEDDriver
                 // with all the others.
                 fixed (LEDChannelData* pm = &LedChannelData)
                 {
-                    if( MTUSB_LEDDriverSetTriggerPara(_devHandle, (uint) channel, (uint) pm) < 0 )
+                    if( MTUSB_LEDDriverSetTriggerPara(_devHandle, (uint) channel, (System.IntPtr) pm) < 0 )
                     {
                         System.Windows.Forms.MessageBox.Show("Error trying to set LED Driver Trigger Settings", _ledError,
                                                              System.Windows.Forms.MessageBoxButtons.OK,

@@ -23,6 +23,16 @@ namespace LEDDriver.Tests
             return form;
         }
 
+        private static unsafe int[] FirstSix(int* profile)
+        {
+            return new[] { profile[0], profile[1], profile[2], profile[3], profile[4], profile[5] };
+        }
+
+        private static LEDChannelData Sent(Form1 form)
+        {
+            return Field<CLEDDriver>(form, "myLEDDriver").LedChannelData;
+        }
+
         [Fact]
         public void StartShowsTheNumberOfDrivers()
         {
@@ -54,6 +64,41 @@ namespace LEDDriver.Tests
             Assert.Equal(4, driver.GetChannelNumber());
             driver.CloseDevice();
             Assert.True(driver.GetChannelNumber() < 0);
+        }
+
+        [Fact]
+        public void SetNormalParaSendsTheNormalCurrents()
+        {
+            using (Form1 form = Click(new Form1(), "Openbutton", "SetNormalbutton"))
+            {
+                LEDChannelData data = Sent(form);
+                Assert.Equal(200, data.Normal_CurrentMax);
+                Assert.Equal(50, data.Normal_CurrentSet);
+            }
+        }
+
+        [Fact]
+        public unsafe void SetStrobeParaSendsTheStrobeProfile()
+        {
+            using (Form1 form = Click(new Form1(), "Openbutton", "SetStrobebutton"))
+            {
+                LEDChannelData data = Sent(form);
+                Assert.Equal(200, data.Strobe_CurrentMax);
+                Assert.Equal(1, data.Strobe_RepeatCnt);
+                Assert.Equal(new[] { 50, 1000, 20, 10000, 0, 0 }, FirstSix(data.Strobe_Profile));
+            }
+        }
+
+        [Fact]
+        public unsafe void SetTriggerParaSendsTheTriggerProfile()
+        {
+            using (Form1 form = Click(new Form1(), "Openbutton", "SetTriggerbutton"))
+            {
+                LEDChannelData data = Sent(form);
+                Assert.Equal(200, data.Trigger_CurrentMax);
+                Assert.Equal(0, data.Trigger_Polarity);
+                Assert.Equal(new[] { 50, 1000, 20, 10000, 0, 0 }, FirstSix(data.Trigger_Profile));
+            }
         }
     }
 }
