@@ -118,8 +118,9 @@ namespace LEDDriver
         /// <param name="deviceID">The driver number from which to open. 0 based.</param>
         public void OpenDevice(int deviceID)
         {
-            // Opening another device replaces the stored handle, so only one device is addressed
-            // at a time.
+            // Opening again first closes the stored handle, so only one device is addressed at a
+            // time and none is left open.
+            CloseDevice();
             _devHandle = MTUSB_LEDDriverOpenDevice(deviceID);
         }
 

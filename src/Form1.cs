@@ -148,6 +148,7 @@ namespace LEDDriver
                 {
                     components.Dispose();
                 }
+                myLEDDriver.CloseDevice();
             }
             base.Dispose(disposing);
         }

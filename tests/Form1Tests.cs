@@ -43,8 +43,11 @@ namespace LEDDriver.Tests
         [Fact]
         public void OpenThenGetSerialShowsTheFirstBoardsSerial()
         {
-            using (Form1 form = Click(new Form1(), "Openbutton", "GetSerialNobutton"))
+            Form1 form = Click(new Form1(), "Openbutton", "GetSerialNobutton");
+            using (form)
                 Assert.Equal("LED-0001", Field<TextBox>(form, "SerialNotextBox").Text);
+            // Closing the form closes the board it opened.
+            Assert.True(Field<CLEDDriver>(form, "myLEDDriver").GetChannelNumber() < 0);
         }
 
         [Fact]
