@@ -165,8 +165,7 @@ namespace LEDDriver
         public int GetChannelNumber()
         {
             // The native result is returned unchanged, negative values included.
-            int modeType = MTUSB_LEDDriverDeviceChannels(_devHandle);
-            return modeType;
+            return MTUSB_LEDDriverDeviceChannels(_devHandle);
         }
         /// <summary>
         /// Set the LED Driver channel work Mode.
